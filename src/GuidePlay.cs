@@ -101,6 +101,7 @@ public class GuidePlay : MonoBehaviour
     {
          if (bShow)
         {
+            preGameState = GameR.gameState;
             curGuide = guide;
             GameR.gameState = GameState.GUIDEPLAY;
         }

@@ -83,7 +83,7 @@ public class LevelInfoFps1 : MonoBehaviour
                 break;
             case "CloseBtn":
                 ShowLevelInfo(false);
-                StoreFps1.storeScript.ShowLevel(true);
+                LevelS.levelScript.ShowLevelS(true);
                 break;
             default:
                 break;

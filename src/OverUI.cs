@@ -381,8 +381,8 @@ public class OverUI : MonoBehaviour
                 time.text = "" + (int)(Time.time - GangsterManagerS.playTime);
                 reward.text = "" + GameManagerR.rewardCoins;
                 levelObj.SetActive(true);
-                PlayerR player1 = PlayerRManager.player;
-                player1.setCoins(player1.coins + GameManagerR.rewardCoins);
+                PlayerR player4 = PlayerRManager.player;
+                player4.setCoins(player4.coins + GameManagerR.rewardCoins);
 
                 level.text = "L" + GangsterManagerS.curSelectLevel;
 

@@ -196,7 +196,7 @@ public class Store : MonoBehaviour {
 					GameManager.unlockAchievement("ACHIEVEMENT_ID_LEVEL_20");
 				}
 				if(cur>=30){
-					GameManager.unlockAchievement("ACHIEVEMENT_ID_LEVEL_20");
+					GameManager.unlockAchievement("ACHIEVEMENT_ID_LEVEL_30");
 				}
 				if(cur>=50){
 					GameManager.unlockAchievement("ACHIEVEMENT_ID_LEVEL_50");

@@ -1,0 +1,4 @@
+public enum GameMode
+{
+    SniperMode, CompetitiveMode, ZombieMode, KnifeMode, EliteMode, HostageRescue, BreakBomb
+}

@@ -1,0 +1,6 @@
+/// <summary>Which screen has the player's input.</summary>
+public enum GameState
+{
+    NATURE, MENU, SHOP, WEAPON, MAP, DEFENSE, SET, LEVEL, LEVELINFO, PROGRESS, GAMEPLAY, PAUSE, QGAMEOVER,
+    RATE, GETMSG, GRENADESHOP, GUIDEMENU, GUIDEPLAY, GUIDEBREAK, WPRECOMMEND
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// A gangster. Alive and in play, it shoots at the player every few seconds unless the player
+/// hides or a decoy is out, and reloads after a few shots until its animation reports
+/// ReloadComplete. Each hit counts for the player's accuracy; a head hit does double damage, and
+/// the killing hit on the head is a headshot.
+/// </summary>
+public class GangsterQ : MonoBehaviour
+{
+    public const float ShootInterval = 3;
+    public const float Damage = 10;
+    public const int ShotsPerClip = 3;
+    public System.Action<string> callback;
+    public int health = 100;
+    float nextShot;
+    int shots;
+    bool reloading;
+    bool dead;
+
+    void Start()
+    {
+        nextShot = Time.time + ShootInterval;
+        callback("idle");
+    }
+
+    void Update()
+    {
+        if (dead || reloading || GameR.gameState != GameState.GAMEPLAY || Time.time < nextShot)
+            return;
+        nextShot = Time.time + ShootInterval;
+        if (shots == ShotsPerClip)
+        {
+            shots = 0;
+            reloading = true;
+            callback("reload");
+            return;
+        }
+        shots++;
+        callback("shoot");
+        if (PlayUI.playUIScript.bHide || Egg.bHasEgg)
+            return;
+        GameObject painFadeObj = new GameObject("PainFade");
+        PainFade painFade = painFadeObj.AddComponent<PainFade>();
+        painFade.painFadeObj = painFadeObj;
+        painFade.FadeIn(Color.red, 0.5f);
+        PlayerR player = PlayerRManager.player;
+        player.setBlood(player.blood - Damage * (1 - player.defensePower));
+    }
+
+    void ReloadComplete()
+    {
+        reloading = false;
+        callback("idle");
+    }
+
+    void ApplyDamage(int power)
+    {
+        Hit(power, false);
+    }
+
+    public void Hit(int power, bool bHeadshot)
+    {
+        if (dead)
+            return;
+        PlayerRManager.player.shoothited++;
+        health -= bHeadshot ? 2 * power : power;
+        if (health > 0)
+            return;
+        dead = true;
+        callback("death");
+        GangsterManagerS.Killed(bHeadshot);
+    }
+}
