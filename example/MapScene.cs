@@ -85,7 +85,7 @@ public static class MapScene
         play.snperIcon = Sprite(hud, "SniperIcon").gameObject;
         play.curLevel = Label(Node(hud, "LevelPanel").transform, "Level");
         play.leftTime = Label(Node(hud, "TimePanel").transform, "Time");
-        Transform task = Node(hud, "TaskPanel").transform;
+        Transform task = Node(hud, "TaskPanel", false).transform;
         play.taskname = Label(task, "TaskName");
         play.task = Label(task, "Task");
         play.ydPanel = Node(hud, "Hint");
@@ -112,7 +112,7 @@ public static class MapScene
         pause.smoothSpeedSlider = Slider(menu, "SmoothSpeed", 0.49f, pause.SmoothSpeedChange);
         pause.smoothSpeedLabel = Label(menu, "SmoothSpeedValue");
         Buttons(menu, pause.PauseBtnResponse, "Resume", "Exit", "More", "GetFreeCoins", "WpReco", "Game1");
-        pause.wpRecommend2 = Offer(menu, "PauseOffer");
+        pause.wpRecommend2 = Offer(pause.transform, menu, "PauseOffer");
         pause.slider = Slider(p, "PauseLoading", 0);
     }
 
@@ -135,7 +135,7 @@ public static class MapScene
         Buttons(o, over.ResponseQOverBtn, "RestartBtn", "MenuBtn", "RateBtn", "ShareBtn", "RankBtn", "MoreBtn",
             "GetFreeCoins", "WpReco");
         over.nextLevelBtn = Button(o, "NextLevelBtn", over.ResponseQOverBtn);
-        over.wpRecommend2 = Offer(o, "OverOffer");
+        over.wpRecommend2 = Offer(over.transform, o, "OverOffer");
         over.slider = Slider(o, "OverLoading", 0);
 
         OverResultUI overResult = Add<OverResultUI>(ui, "OverResultUI");
@@ -144,11 +144,12 @@ public static class MapScene
         Button(overResult.resultObj.transform, "OK", overResult.OverResultBtnResponse);
     }
 
-    /// <summary>The small weapon offer of the pause and results screens.</summary>
-    static WpRecommend2 Offer(Transform parent, string name)
+    /// <summary>The small weapon offer of the pause and results screens: its panel on the screen,
+    /// its component on an object that is always active.</summary>
+    static WpRecommend2 Offer(Transform owner, Transform screen, string name)
     {
-        WpRecommend2 offer = Add<WpRecommend2>(parent, name);
-        offer.wpRecommendObj = Node(offer.transform, "Offer");
+        WpRecommend2 offer = Add<WpRecommend2>(owner, name);
+        offer.wpRecommendObj = Node(screen, "Offer");
         Sprite(offer.wpRecommendObj.transform, "Bg1", false);
         Transform front = Node(offer.wpRecommendObj.transform, "front").transform;
         Label(front, "GunName");

@@ -91,12 +91,12 @@ public static class MenuScene
         store.wpName = Label(w, "WpName");
         store.equipBtn = Button(w, "EquipButton", weaponResponse);
         store.equip = Sprite(w, "Equiped").gameObject;
-        store.watch = Button(w, "Watch", weaponResponse);
         store.tryGun = Button(w, "TryGun", weaponResponse);
         Label(store.tryGun.transform, "WatchCount");
         Label(store.tryGun.transform, "WatchedCount");
         store.unlockButton = Button(w, "UnlockButton", weaponResponse);
         Label(store.unlockButton.transform, "Price");
+        store.watch = Button(store.unlockButton.transform, "Watch", weaponResponse);
         store.buyClips = Button(w, "BuyClipsButton", weaponResponse);
         store.clipPrice = Label(store.buyClips.transform, "ClipPrice");
 

@@ -110,16 +110,16 @@ public class WpRecommend : MonoBehaviour
         }
         else
         {
-            // Closing over a guide state goes back to the play UI with no banner. Any other state
+            // Closing over play or a guide state goes back to the play UI with no banner. Any other state
             // gets the banner and menu music back.
-            if (preGameState == GameState.GUIDEBREAK || preGameState == GameState.GUIDEPLAY)
+            if (preGameState == GameState.GUIDEBREAK || preGameState == GameState.GUIDEPLAY || preGameState == GameState.GAMEPLAY)
             {
                 PlayUI.playUIScript.ShowPlay(true);
                 AdsManager.HideBanner();
             }
             else
                 AdsManager.ShowBanner();
-            if (preGameState != GameState.GUIDEBREAK && preGameState != GameState.GUIDEPLAY)
+            if (preGameState != GameState.GUIDEBREAK && preGameState != GameState.GUIDEPLAY && preGameState != GameState.GAMEPLAY)
                 AudioManager.Instance.PlayMenu();
             // This reopens the small pause or game-over panel with its current gun. If that gun
             // was bought in the meantime, its Show picks another locked gun.

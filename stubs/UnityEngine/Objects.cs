@@ -20,7 +20,7 @@ namespace UnityEngine
             return aNull || bNull ? aNull == bNull : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override bool Equals(object other) { return other is Object o && this == o; }
+        public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return base.GetHashCode(); }
         public static implicit operator bool(Object o) { return o != null; }
         public override string ToString() { return name; }
@@ -233,7 +233,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in Hierarchy().ToList())
             {
-                foreach (Component c in go.components) c.DestroyNow();
+                foreach (Component c in go.components.ToList()) c.DestroyNow();
                 go.destroyed = true;
             }
             transform.parent = null;
