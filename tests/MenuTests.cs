@@ -49,6 +49,9 @@ public class MenuTests : GameTest
         Assert.Equal((int)GUNS.AK47, GameR.weaponManager.getCurSelectedMainGun());
         Assert.NotNull(Shown("Weapon/Equiped"));
         Assert.Null(Shown("Weapon/UnlockButton"));
+        Do("click LW2", "click EquipButton");
+        Assert.Equal((int)GUNS.AWP, GameR.weaponManager.getCurSelectedMainGun());
+        Assert.NotNull(Shown("Weapon/Equiped"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -27,8 +28,31 @@ public class PlayTests : GameTest
         Assert.Equal(1000, Player.coins);
         Assert.Equal((int)GUNS.AK47, GameR.weaponManager.getCurSelectedMainGun());
         Assert.NotNull(Shown("GetMsg(Clone)/AK47"));
-        Do("click OK");
+        Do("click OK", "click WpGift", "click Gun2");
+        Assert.NotNull(Shown("front/Equipe"));
+        Do("click Equipe");
+        Assert.Equal((int)GUNS.AWP, GameR.weaponManager.getCurSelectedMainGun());
+        Assert.NotNull(Shown("front/Equiped"));
+        Do("click Close");
         Assert.Equal(GameState.MAP, GameR.gameState);
+    }
+
+    [Fact]
+    public void PlayStartOffersTheAK47EveryOtherPlayOnceTheBombIsTaken()
+    {
+        Boot();
+        GameR.gameManager.PlayCount = 2;
+        WpRecommend.wpRecommendScript.RewardBombGeted = true;
+        typeof(GuidePlay).GetField("popCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+        StartMatch();
+        Do("wait 1");
+        Assert.NotNull(Shown("front/AK47"));
+        Do("click front/Close");
+        Assert.Equal(GameState.GAMEPLAY, GameR.gameState);
+        Do("click Pause", "wait 1.5", "click Exit", "wait 1");
+        StartMatch();
+        Do("wait 1");
+        Assert.Equal(GameState.GAMEPLAY, GameR.gameState);
     }
 
     [Fact]
@@ -319,7 +343,7 @@ public class PlayTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(2, PreviewLabs.PlayerPrefs.GetFloat("Sensitivity"), 3);
         Assert.Equal(GameState.GAMEPLAY, GameR.gameState);
-        Do("click Pause", "wait 0.1", "click GetFreeCoins", "click OK", "click More");
+        Do("click Pause", "wait 0.1", "click GetFreeCoins", "click OK", "click More", "click Game1");
         Assert.Equal(600, Player.coins);
         Do("click Exit");
         Assert.NotNull(Shown("Pause/PauseLoading"));
