@@ -2,9 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A gangster. Alive and in play, it shoots at the player every few seconds unless the player
-/// hides or a decoy is out, and reloads after a few shots until its animation reports
-/// ReloadComplete. Each hit counts for the player's accuracy; a head hit does double damage, and
-/// the killing hit on the head is a headshot.
+/// hides, and reloads after a few shots until its animation reports ReloadComplete. Each hit counts
+/// for the player's accuracy; a kill by a hit on the head is a headshot.
 /// </summary>
 public class GangsterQ : MonoBehaviour
 {
@@ -38,7 +37,7 @@ public class GangsterQ : MonoBehaviour
         }
         shots++;
         callback("shoot");
-        if (PlayUI.playUIScript.bHide || Egg.bHasEgg)
+        if (PlayUI.playUIScript.bHide)
             return;
         GameObject painFadeObj = new GameObject("PainFade");
         PainFade painFade = painFadeObj.AddComponent<PainFade>();
@@ -64,7 +63,7 @@ public class GangsterQ : MonoBehaviour
         if (dead)
             return;
         PlayerRManager.player.shoothited++;
-        health -= bHeadshot ? 2 * power : power;
+        health -= power;
         if (health > 0)
             return;
         dead = true;

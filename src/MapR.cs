@@ -8,6 +8,7 @@ public class MapR
     public string name;
     public int passedLevel;
     public int watchAdCount;
+    public int HasWatchedAdCount;
 
     public MapR(int index, string name, int passedLevel, int watchAdCount)
     {
@@ -15,11 +16,6 @@ public class MapR
         this.name = name;
         this.passedLevel = passedLevel;
         this.watchAdCount = watchAdCount;
-    }
-
-    public int HasWatchedAdCount
-    {
-        get { return PreviewLabs.PlayerPrefs.GetInt("MapWatchedAds" + index, 0); }
     }
 
     public bool Active

@@ -1,5 +1,5 @@
 // Stand-in for PreviewLabs.PlayerPrefs (not this project's code): a key-value store kept in one
-// text file, a line a key: key, type letter, value. Written on Flush.
+// text file, a line a key: key, type letter (bool, int, float), value. Written on Flush.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -36,8 +36,7 @@ namespace PreviewLabs
                         {
                             "b" => bool.Parse(v),
                             "i" => int.Parse(v, CultureInfo.InvariantCulture),
-                            "f" => float.Parse(v, CultureInfo.InvariantCulture),
-                            _ => (object)v,
+                            _ => (object)float.Parse(v, CultureInfo.InvariantCulture),
                         };
                     }
                 return values;
@@ -49,15 +48,12 @@ namespace PreviewLabs
             return Values.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static bool GetBool(string key, bool defaultValue = false) { return Get(key, defaultValue); }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
         public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
-        public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetBool(string key, bool value) { Values[key] = value; }
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetFloat(string key, float value) { Values[key] = value; }
-        public static void SetString(string key, string value) { Values[key] = value; }
 
         public static void Flush()
         {
@@ -67,7 +63,7 @@ namespace PreviewLabs
 
         static string Letter(object v)
         {
-            return v is bool ? "b" : v is int ? "i" : v is float ? "f" : "s";
+            return v is bool ? "b" : v is int ? "i" : "f";
         }
     }
 }
