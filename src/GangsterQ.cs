@@ -7,8 +7,8 @@ using UnityEngine;
 /// </summary>
 public class GangsterQ : MonoBehaviour
 {
-    public const float ShootInterval = 3;
-    public const float Damage = 10;
+    public const float ShootInterval = 5;
+    public const float Damage = 5;
     public const int ShotsPerClip = 3;
     public System.Action<string> callback;
     public int health = 100;

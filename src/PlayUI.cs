@@ -564,9 +564,10 @@ public class PlayUI : MonoBehaviour {
 	}
 
 	public void ShowWp() {
-		// Stops every coroutine on this component, including a pending re-scope and the ShowTime
-		// countdown.
+		// Stops every coroutine on this component, a pending re-scope among them, so the ShowTime
+		// countdown is started again.
 		StopAllCoroutines ();
+		StartShowTime ();
 		cameraFovS.gameObject.SetActive (false);
 		bSight = false;
 		slight.SetActive (false);

@@ -122,7 +122,7 @@ public class PlayTests : GameTest
         Assert.Equal("L1", Text("LevelPanel/Level"));
         Assert.Equal("100/100", Text("HUD/BloodLabel"));
         int left = int.Parse(Text("TimePanel/Time"));
-        Do("wait 3");
+        Do("click Zoom", "wait 1", "click Zoom", "wait 2");
         Assert.InRange(int.Parse(Text("TimePanel/Time")), left - 4, left - 2);
         Assert.Null(Shown("HUD/TaskPanel"));
         Assert.Null(Shown("DecoyCoolPanel"));
@@ -378,10 +378,9 @@ public class PlayTests : GameTest
         StartMatch();
         Animation anim = Shown("Gangster1").GetComponent<Animation>();
         Assert.Equal("idle", anim.playingClip);
-        Do("click Crouch", "wait 3");
-        Assert.Equal("shoot", anim.playingClip);
-        Do("wait 9");
-        Assert.Equal("reload", anim.playingClip);
+        Do("click Crouch");
+        Until(() => anim.playingClip == "shoot");
+        Until(() => anim.playingClip == "reload", 20);
         Do("wait 1.1");
         Assert.Equal("idle", anim.playingClip);
         Do("aim Gangster1", "press FireBtn", "wait 0.1", "release FireBtn");

@@ -141,7 +141,7 @@ public class RuleTests : GameTest
         Player.setDefLevel(10);
         StartMatch();
         Until(() => Player.blood < 100);
-        // The three gangsters fire together: 10 each, half of it absorbed.
-        Assert.Equal(100 - 3 * 5, Player.blood, 3);
+        // The three gangsters fire together, each hit losing half its damage to the defence.
+        Assert.Equal(100 - 3 * GangsterQ.Damage / 2, Player.blood, 3);
     }
 }
