@@ -121,8 +121,9 @@ public class PlayTests : GameTest
         Assert.Equal("0/3", Text("HUD/KillCount"));
         Assert.Equal("L1", Text("LevelPanel/Level"));
         Assert.Equal("100/100", Text("HUD/BloodLabel"));
+        Do("click Zoom", "wait 1", "click Zoom", "wait 1");
         int left = int.Parse(Text("TimePanel/Time"));
-        Do("click Zoom", "wait 1", "click Zoom", "wait 2");
+        Do("wait 3");
         Assert.InRange(int.Parse(Text("TimePanel/Time")), left - 4, left - 2);
         Assert.Null(Shown("HUD/TaskPanel"));
         Assert.Null(Shown("DecoyCoolPanel"));
