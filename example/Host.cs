@@ -147,15 +147,10 @@ public class Host
         return word;
     }
 
-    static IEnumerable<GameObject> Objects(GameObject go)
-    {
-        return new[] { go }.Concat(Enumerable.Range(0, go.transform.childCount)
-            .SelectMany(i => Objects(go.transform.GetChild(i).gameObject)));
-    }
-
     static IEnumerable<GameObject> Active()
     {
-        return SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(Objects).Where(go => go.activeInHierarchy);
+        return SceneManager.GetActiveScene().GetRootGameObjects()
+            .SelectMany(root => root.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
     }
 
     static string PathOf(GameObject go)
@@ -182,6 +177,8 @@ public class Host
             text.Append(", coins " + PlayerRManager.player.coins);
         if (Camera.main != null)
             text.Append(", camera fov " + Camera.main.fieldOfView.ToString("0.0", CultureInfo.InvariantCulture));
+        if (EasyMobile.Advertising.IsShowingBanner)
+            text.Append(", ad banner shown");
         text.Append("\n");
         foreach (GameObject go in Active())
         {

@@ -12,16 +12,15 @@ public class AudioManager : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        menu = AddSource(gameObject, true);
-        weapons = AddSource(gameObject, true);
-        effect = AddSource(gameObject, false);
+        menu = AddSource(gameObject);
+        weapons = AddSource(gameObject);
+        effect = AddSource(gameObject);
     }
 
-    public static AudioSource AddSource(GameObject owner, bool loop)
+    public static AudioSource AddSource(GameObject owner)
     {
         AudioSource source = owner.AddComponent<AudioSource>();
         source.clip = new AudioClip();
-        source.loop = loop;
         return source;
     }
 

@@ -10,7 +10,7 @@ public class GameSoundResPlayR : MonoBehaviour
     {
         gameSoundResPlayR = this;
         GamePlayR.gameSoundResPlay = this;
-        effect = AudioManager.AddSource(gameObject, false);
+        effect = AudioManager.AddSource(gameObject);
     }
 
     public void DrinkMedkitSound()

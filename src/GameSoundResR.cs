@@ -10,7 +10,7 @@ public class GameSoundResR : MonoBehaviour
     {
         gameSoundRes = this;
         GameR.gameSoundRes = this;
-        effect = AudioManager.AddSource(gameObject, false);
+        effect = AudioManager.AddSource(gameObject);
     }
 
     public void ButtonClick()

@@ -7,6 +7,7 @@ using UnityEngine;
 /// </summary>
 public class GangsterManagerS : MonoBehaviour
 {
+    /// <summary>-1 when no level was picked: the map's saved level is played.</summary>
     public static int curSelectLevel = -1;
     public static int gCountOneLevel_DefaultMode;
     public static int gCountKilled_DefaultMode;
@@ -33,6 +34,8 @@ public class GangsterManagerS : MonoBehaviour
         player.shoothited = 0;
         gCountKilled_DefaultMode = 0;
         headshots = 0;
+        if (curSelectLevel == -1)
+            curSelectLevel = GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex - 1);
         gCountOneLevel_DefaultMode = System.Math.Min(2 + curSelectLevel, MaxGangsters);
         for (int i = 0; i < gCountOneLevel_DefaultMode; i++)
         {

@@ -565,9 +565,10 @@ public class PlayUI : MonoBehaviour {
 
 	public void ShowWp() {
 		// Stops every coroutine on this component, a pending re-scope among them, so the ShowTime
-		// countdown is started again.
+		// countdown of a match still on is started again.
 		StopAllCoroutines ();
-		StartShowTime ();
+		if (!GameR.gameManager.bGameOver)
+			StartShowTime ();
 		cameraFovS.gameObject.SetActive (false);
 		bSight = false;
 		slight.SetActive (false);

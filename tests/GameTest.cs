@@ -33,6 +33,23 @@ public abstract class GameTest : IDisposable
         return string.Concat(commands.Select(c => host.Do(c)));
     }
 
+    /// <summary>What the commands make the game print: the SDK stand-in's lines among them.</summary>
+    protected string Printed(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        var printed = new StringWriter();
+        Console.SetOut(printed);
+        try
+        {
+            Do(commands);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return printed.ToString();
+    }
+
     /// <summary>Runs frames until the condition holds, for at most the given game seconds.</summary>
     protected void Until(Func<bool> condition, float seconds = 10)
     {

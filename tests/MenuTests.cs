@@ -62,8 +62,9 @@ public class MenuTests : GameTest
         Assert.False(Gun(GUNS.AS50).active);
         Assert.Equal(GameStringR.payFailed, Text("Message/Text"));
         Assert.Equal("Now $4.99", Text("UnlockButton/Price"));
-        GameR.weaponManager.GetWeapon((int)GUNS.AS50).setActive(false);
         Assert.Null(Shown("Weapon/BuyClipsButton"));
+        Store.storeScript.WeaponBtnResponse("BuyClipsButton");
+        Assert.Equal(GameStringR.cantBuyBullet, Text("Message/Text"));
         Do("click LW2", "click BuyClipsButton");
         Assert.Equal(10, Gun(GUNS.AWP).clips);
         Assert.Equal(400, Player.coins);
@@ -106,6 +107,10 @@ public class MenuTests : GameTest
         Assert.Equal(5, GameR.propManager.getMedical().count);
         Assert.Equal(2, Player.deflevel);
         Assert.Equal("Damage taken: 83.33%", Text("Defense/AvoidAd"));
+        Do("click OK", "wait 2.1", "click Upgrade");
+        Assert.Equal(2, Player.deflevel);
+        Assert.Equal(250, Player.coins);
+        Assert.Null(Shown("Message/Text"));
     }
 
     [Fact]
@@ -175,27 +180,16 @@ public class MenuTests : GameTest
     public void StoreExtrasReachTheirScreensAndServices()
     {
         Boot();
-        TextWriter console = Console.Out;
-        var printed = new StringWriter();
-        Console.SetOut(printed);
-        try
-        {
-            GameR.modeManager.setSniperModeLevel(2, 30);
-            Do("click Play", "click ACHV", "click Rate", "click Game1", "click Rank3");
-            Do("click GetFreeCoins", "click OK", "click Shop");
-            Assert.NotNull(Shown("ShopUI/Shop"));
-            Do("click Close", "click StartGift");
-            Assert.NotNull(Shown("StartGiftUI/StartGiftPanel"));
-            Do("click Close", "click DefenseGift");
-            Assert.NotNull(Shown("DefenseGiftUI/DefenseGiftPanel"));
-            Do("click Close", "click WpGift");
-            Assert.Equal(GameState.WPRECOMMEND, GameR.gameState);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        string said = printed.ToString();
+        GameR.modeManager.setSniperModeLevel(2, 30);
+        string said = Printed("click Play", "click ACHV", "click Rate", "click Game1", "click Rank3");
+        Do("click GetFreeCoins", "click OK", "click Shop");
+        Assert.NotNull(Shown("ShopUI/Shop"));
+        Do("click Close", "click StartGift");
+        Assert.NotNull(Shown("StartGiftUI/StartGiftPanel"));
+        Do("click Close", "click DefenseGift");
+        Assert.NotNull(Shown("DefenseGiftUI/DefenseGiftPanel"));
+        Do("click Close", "click WpGift");
+        Assert.Equal(GameState.WPRECOMMEND, GameR.gameState);
         Assert.Contains("achievement ACHIEVEMENT_ID_LEVEL_30", said);
         Assert.Contains("achievements", said);
         Assert.Contains("rating asked", said);

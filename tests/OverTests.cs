@@ -98,21 +98,11 @@ public class OverTests : GameTest
         Do("click Crouch", "click ClipCount");
         WinMatch();
         Do("click OK");
-        TextWriter console = Console.Out;
-        var printed = new StringWriter();
-        Console.SetOut(printed);
-        try
-        {
-            Do("click RateBtn", "click ShareBtn", "click RankBtn", "click MoreBtn", "click WpReco");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("rating asked", printed.ToString());
-        Assert.Contains("[sharing]", printed.ToString());
-        Assert.Contains("score 2 to YOUR_LEADERBOARD_ID_1", printed.ToString());
-        Assert.Contains("market://search", printed.ToString());
+        string said = Printed("click RateBtn", "click ShareBtn", "click RankBtn", "click MoreBtn", "click WpReco");
+        Assert.Contains("rating asked", said);
+        Assert.Contains("[sharing]", said);
+        Assert.Contains("score 2 to YOUR_LEADERBOARD_ID_1", said);
+        Assert.Contains("market://search", said);
         Assert.Equal(GameState.WPRECOMMEND, GameR.gameState);
         Do("click Close");
         Assert.Equal(GameState.QGAMEOVER, GameR.gameState);

@@ -130,7 +130,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void TimeUpEndsTheMatchAsALoss()
+    public void TimeUpEndsTheMatchAsALossOnce()
     {
         Boot();
         StartMatch();
@@ -140,6 +140,11 @@ public class PlayTests : GameTest
         Do("wait 3");
         Assert.Equal("TIME UP", Text("Over/Result"));
         Assert.Equal(Color.red, Shown("Over/Result").GetComponent<UILabel>().color);
+        Player.setCoins(1000);
+        Do("click WpReco", "click Gun1", "click Buy", "click OK", "wait 3");
+        Assert.Equal((int)GUNS.M16, Player.curSelectedGun);
+        Assert.Equal(1, GameR.gameManager.PlayCount);
+        Assert.Equal(GameState.QGAMEOVER, GameR.gameState);
     }
 
     [Fact]
@@ -245,7 +250,7 @@ public class PlayTests : GameTest
         Assert.Equal(GameState.GAMEPLAY, GameR.gameState);
         Assert.NotNull(Shown("PlayUI/HUD"));
         Do("click RecommandWP");
-        Assert.Equal(GameState.WPRECOMMEND, GameR.gameState);
+        Assert.NotNull(Shown("front/M16"));
         Do("click Close", "click NewGift");
         Assert.NotNull(Shown("NewGiftUI/NewGiftPanel"));
         Do("click Close", "click Pause", "wait 1.5");
@@ -285,6 +290,7 @@ public class PlayTests : GameTest
         Assert.Equal(3, Gun(GUNS.BOMB).clips);
         Do("click PayItem2");
         Assert.Equal(3, Gun(GUNS.BOMB).clips);
+        Assert.Equal(GameStringR.payFailed, Text("Message/Text"));
         Do("click Close");
         Assert.Equal(GameState.GAMEPLAY, GameR.gameState);
         Assert.NotNull(Shown("PlayUI/Radar"));
@@ -344,8 +350,11 @@ public class PlayTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(2, PreviewLabs.PlayerPrefs.GetFloat("Sensitivity"), 3);
         Assert.Equal(GameState.GAMEPLAY, GameR.gameState);
-        Do("click Pause", "wait 0.1", "click GetFreeCoins", "click OK", "click More", "click Game1");
+        string said = Printed("click Pause", "wait 0.1", "click GetFreeCoins", "click OK", "click More", "click Game1");
         Assert.Equal(600, Player.coins);
+        Assert.Contains("interstitial ad played", said);
+        Assert.Contains("market://search", said);
+        Assert.Contains("market://details?id=com.example.shooting.game", said);
         Do("click Exit");
         Assert.NotNull(Shown("Pause/PauseLoading"));
         Do("wait 1");
@@ -366,10 +375,12 @@ public class PlayTests : GameTest
         Assert.Equal(GameState.LEVEL, GameR.gameState);
         Assert.NotNull(Shown("LevelUI/Level"));
         GameR.modeManager.curMode = GameMode.SniperMode;
+        GangsterManagerS.curSelectLevel = -1;
         Do("send LevelInfo ShowLevelInfo true", "click PlayBtn");
         Assert.NotNull(Shown("LevelInfoPanel/LevelInfoBar"));
         Do("wait 1");
         Assert.Equal("map1", SceneManager.GetActiveScene().name);
+        Assert.Equal("L1", Text("LevelPanel/Level"));
     }
 
     [Fact]

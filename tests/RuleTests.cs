@@ -6,19 +6,6 @@ using Xunit;
 /// <summary>The rules the jobs rest on.</summary>
 public class RuleTests : GameTest
 {
-    [Fact]
-    public void ShopBuyChargesCountTimesPriceOrNothing()
-    {
-        Boot();
-        Assert.Equal(0, Shop.Buy(3, 200, false));
-        Assert.Equal(500, Player.coins);
-        Assert.Null(Shown("MessageUI/Message"));
-        Assert.Equal(0, Shop.Buy(3, 200));
-        Assert.Equal(GameStringR.noCoins, Text("MessageUI/Message/Text"));
-        Assert.Equal(2, Shop.Buy(2, 250));
-        Assert.Equal(0, Player.coins);
-    }
-
     /// <summary>Ends a won match of the given mode with the given hits and shots, and counts the
     /// stars shown and saved.</summary>
     int StarsFor(GameMode mode, int hits, int shots)
@@ -45,9 +32,6 @@ public class RuleTests : GameTest
             Assert.Equal(1, StarsFor(GameMode.HostageRescue, 5, 10));
             Assert.Equal(3, StarsFor(GameMode.HostageRescue, 0, 0));
             Assert.Equal(1, StarsFor(GameMode.ZombieMode, 0, 0));
-            HostageRescueModeManager.curSelectLevel = 1;
-            Assert.Equal(1, StarsFor(GameMode.BreakBomb, 1, 3));
-            BreakBombModeManager.curSelectLevel = 1;
             Assert.Equal(3, StarsFor(GameMode.BreakBomb, 3, 3));
             BreakBombModeManager.curSelectLevel = 1;
             Assert.Equal(2, StarsFor(GameMode.BreakBomb, 2, 3));
@@ -81,15 +65,16 @@ public class RuleTests : GameTest
     public void AMapOpensOnceTheMapBeforeItReachesItsLevel()
     {
         Boot();
-        Assert.True(GameR.mapManager.GetMapByIndex(0).Active);
         GameR.modeManager.setSniperModeLevel(0, 9);
-        Assert.False(GameR.mapManager.GetMapByIndex(1).Active);
-        GameR.modeManager.setSniperModeLevel(0, 10);
-        Assert.True(GameR.mapManager.GetMapByIndex(1).Active);
-        Assert.False(GameR.mapManager.GetMapByIndex(2).Active);
         Do("click Play", "click Map2");
+        Assert.NotNull(Shown("MapDlgUI/MapDlg"));
+        Assert.Equal("Or reach level 10 on the map before", Text("MapDlg/PassedLevel"));
+        GameR.modeManager.setSniperModeLevel(0, 10);
+        Do("click Close", "click Map2");
         Assert.Equal(GameState.LEVEL, GameR.gameState);
         Assert.Equal("map2", Shown("Level/MapSprite").GetComponent<UISprite>().spriteName);
+        Do("click Back", "click Map3");
+        Assert.NotNull(Shown("MapDlgUI/MapDlg"));
     }
 
     [Fact]

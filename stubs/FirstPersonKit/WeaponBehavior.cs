@@ -12,6 +12,11 @@ public class WeaponBehavior : MonoBehaviour
     float reloadEnd = -1;
     float nextShot;
 
+    void OnEnable()
+    {
+        reloadEnd = -1;
+    }
+
     /// <summary>Copies the current gun's clips into ammo.</summary>
     public void SetAmmo()
     {

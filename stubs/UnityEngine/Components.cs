@@ -53,7 +53,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public WrapMode wrapMode;
     }
 
@@ -72,7 +71,7 @@ namespace UnityEngine
             get
             {
                 if (!states.TryGetValue(name, out AnimationState state))
-                    states[name] = state = new AnimationState { name = name, wrapMode = WrapMode.Default };
+                    states[name] = state = new AnimationState();
                 return state;
             }
         }
@@ -102,13 +101,11 @@ namespace UnityEngine
     public class Texture2D : Object
     {
         readonly Color[] pixels;
-        public int width { get; }
-        public int height { get; }
+        readonly int width;
 
         public Texture2D(int width, int height)
         {
             this.width = width;
-            this.height = height;
             pixels = new Color[width * height];
         }
 
@@ -129,7 +126,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = clip != null; }

@@ -70,8 +70,6 @@ namespace UnityEngine
                 if (IsRunning(b)) CallEvent(b, "OnGUI");
             foreach (Object o in destroyQueue.ToList()) o.DestroyNow();
             destroyQueue.Clear();
-            foreach (Rigidbody body in AllObjects().SelectMany(go => go.components.OfType<Rigidbody>()))
-                body.transform.position += body.velocity * Time.deltaTime;
             Input.keysDown.Clear();
             frame++;
             Time.Advance(FrameTime);
@@ -114,9 +112,9 @@ namespace UnityEngine
             {
                 return m.Invoke(target, args);
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Debug.LogException(e.InnerException);
+                Debug.LogException(e is TargetInvocationException ? e.InnerException : e);
                 return null;
             }
         }
