@@ -63,9 +63,7 @@ public static class AdsManager
         switch (rewardId)
         {
             case 4:
-                WeaponR grenade = GameR.weaponManager.GetWeapon((int)GUNS.GRENADE);
-                grenade.setClips(grenade.getClips() + 3);
-                GetMsg.getMsgScript.Show(true, Good.BOMB, 3);
+                GameManager.AddGrenades(3);
                 break;
             case 5:
                 PropR medical = GameR.propManager.getMedical();

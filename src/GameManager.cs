@@ -57,10 +57,7 @@ public class GameManager
     {
         if (payConsumable)
         {
-            int count = product == "grenades1" ? 5 : product == "grenades2" ? 15 : 40;
-            WeaponR grenade = GameR.weaponManager.GetWeapon((int)GUNS.GRENADE);
-            grenade.setClips(grenade.getClips() + count);
-            GetMsg.getMsgScript.Show(true, Good.BOMB, count);
+            AddGrenades(product == "grenades1" ? 5 : product == "grenades2" ? 15 : 40);
         }
         else if (GameR.gameState == GameState.WPRECOMMEND)
         {
@@ -72,6 +69,14 @@ public class GameManager
         }
         if (payCallback != null)
             payCallback();
+    }
+
+    /// <summary>Grenades received: clips of the grenade weapon, shown in the item popup.</summary>
+    public static void AddGrenades(int count)
+    {
+        WeaponR grenade = GameR.weaponManager.GetWeapon((int)GUNS.GRENADE);
+        grenade.setClips(grenade.getClips() + count);
+        GetMsg.getMsgScript.Show(true, Good.BOMB, count);
     }
 
     /// <summary>Runs the callback when the interstitial ad ends.</summary>
