@@ -30,6 +30,7 @@ public static class MenuScene
         mapDlg.mapName = Label(mapDlg.panelObj.transform, "MapName");
         mapDlg.watchAd = Label(mapDlg.panelObj.transform, "WatchAd");
         mapDlg.passedLevel = Label(mapDlg.panelObj.transform, "PassedLevel");
+        Button(mapDlg.panelObj.transform, "Watch", mapDlg.MapDlgBtnResponse);
         Popup<ShopZZ>(ui, "ShopUI", "Shop", "Coin shop");
         Popup<StartGift>(ui, "StartGiftUI", "StartGiftPanel", "Starter gift");
         Popup<DefenseUI>(ui, "DefenseGiftUI", "DefenseGiftPanel", "Defence gift");

@@ -4,9 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// Banner, interstitial and rewarded ads. A completed rewarded ad pays by its id: -1 free coins,
-/// 4 grenades, 5 a medkit, 6 and 12 the weapon offer's unlock and trial, 8, 9 and 13 the store's
-/// gun unlock, defence level and trial, 11 five times the match's coins on the results (free coins
-/// elsewhere).
+/// 4 grenades, 5 a medkit, 6 and 12 the weapon offer's unlock and trial, 7 a watched video towards
+/// the locked map in MapDlg, 8, 9 and 13 the store's gun unlock, defence level and trial, 11 five
+/// times the match's coins on the results (free coins elsewhere).
 /// </summary>
 public static class AdsManager
 {
@@ -73,6 +73,11 @@ public static class AdsManager
                 break;
             case 6:
                 WpRecommend.wpRecommendScript.Reward();
+                break;
+            case 7:
+                GameR.mapManager.curUnlockMap.HasWatchedAdCount++;
+                MapDlg.mapDlgScript.Show(true);
+                Store.storeScript.ShowMap(true);
                 break;
             case 8:
                 Store.storeScript.RewardWp();

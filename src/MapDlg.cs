@@ -1,4 +1,4 @@
-/// <summary>Tells how the locked map that was picked opens.</summary>
+/// <summary>Tells how the locked map that was picked opens; Watch plays an ad towards it.</summary>
 public class MapDlg : PopupUI
 {
     public static MapDlg mapDlgScript;
@@ -21,5 +21,11 @@ public class MapDlg : PopupUI
             passedLevel.text = string.Format(StringLc.PassedLevel, map.passedLevel);
         }
         base.Show(bShow);
+    }
+
+    public void MapDlgBtnResponse()
+    {
+        if (BtnClick.btnname == "Watch")
+            AdsManager.ShowRewardAds(7);
     }
 }

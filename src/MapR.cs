@@ -8,7 +8,6 @@ public class MapR
     public string name;
     public int passedLevel;
     public int watchAdCount;
-    public int HasWatchedAdCount;
 
     public MapR(int index, string name, int passedLevel, int watchAdCount)
     {
@@ -16,6 +15,13 @@ public class MapR
         this.name = name;
         this.passedLevel = passedLevel;
         this.watchAdCount = watchAdCount;
+    }
+
+    /// <summary>Ads watched for this map, saved.</summary>
+    public int HasWatchedAdCount
+    {
+        get { return PreviewLabs.PlayerPrefs.GetInt("Map" + index + "WatchedAds", 0); }
+        set { GameR.Save("Map" + index + "WatchedAds", value); }
     }
 
     public bool Active

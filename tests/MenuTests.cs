@@ -117,10 +117,15 @@ public class MenuTests : GameTest
     public void MapTabOpensLevelsAndPlayLoadsTheMapWithItsBar()
     {
         Boot();
-        Do("click Play", "click Map2");
+        Do("click Play", "click Map2", "click Watch");
         Assert.Equal("Harbor", Text("MapDlg/MapName"));
-        Assert.Equal("Watch 3 more videos", Text("MapDlg/WatchAd"));
-        Do("click Close", "click Map1");
+        Assert.Equal("Watch 2 more videos", Text("MapDlg/WatchAd"));
+        Assert.Equal("Watch 2 more videos", Text("Map2/Unlock/WatchAd"));
+        Do("click Watch", "click Watch", "click Close");
+        host = new Host();
+        Do("click Play", "click Map2");
+        Assert.Equal("Harbor", Text("Level/MapName"));
+        Do("click Back", "click Map1");
         Assert.Equal("Downtown", Text("Level/MapName"));
         Assert.Equal("box6", Shown("Levels/Level1").GetComponent<UISprite>().spriteName);
         Assert.Equal("6", Shown("Levels/Level2").GetComponent<UISprite>().spriteName);
