@@ -205,6 +205,7 @@ public class OverUI : MonoBehaviour
     public void ShowOverPanel()
     {
         qOver.SetActive(true);
+        wpRecommend2.Show(true, GUNS.NULL);
         ShowRateDelay();
     }
 

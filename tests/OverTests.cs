@@ -98,7 +98,11 @@ public class OverTests : GameTest
         Do("click Crouch", "click ClipCount");
         WinMatch();
         Do("click OK");
+        string offered = Text("Over/Offer/front/GunName");
+        Assert.False(GameR.weaponManager.GetWeapon((int)OverUI.overUIScript.wpRecommend2.curGun).active);
+        Assert.NotNull(Shown("Over/Offer/front/" + offered));
         string said = Printed("click RateBtn", "click ShareBtn", "click RankBtn", "click MoreBtn", "click WpReco");
+        Assert.Equal(offered, Text("WpRecommend(Clone)/front/GunName"));
         Assert.Contains("rating asked", said);
         Assert.Contains("[sharing]", said);
         Assert.Contains("score 2 to YOUR_LEADERBOARD_ID_1", said);
