@@ -68,7 +68,6 @@ public static class AdsManager
             case 5:
                 PropR medical = GameR.propManager.getMedical();
                 medical.setCount(medical.getCount() + 1);
-                UpdateStore();
                 GetMsg.getMsgScript.Show(true, Good.Medical, 1);
                 break;
             case 6:
@@ -97,15 +96,8 @@ public static class AdsManager
             default:
                 PlayerRManager.player.addCoins(FreeCoins);
                 GameR.UpdateHUD(true);
-                UpdateStore();
                 GetMsg.getMsgScript.Show(true, Good.Coin, FreeCoins);
                 break;
         }
-    }
-
-    static void UpdateStore()
-    {
-        if (Store.storeScript != null)
-            Store.storeScript.UpdateStore();
     }
 }

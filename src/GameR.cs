@@ -67,10 +67,17 @@ public static class GameR
         PreviewLabs.PlayerPrefs.Flush();
     }
 
-    /// <summary>Refreshes the HUD's labels when asked and a HUD is up.</summary>
+    /// <summary>Refreshes, when asked, the HUD's labels in play, or in the menu the store's labels
+    /// and its weapon tab when that tab is showing.</summary>
     public static void UpdateHUD(bool bUpdateUI)
     {
         if (bUpdateUI && PlayUI.playUIScript != null)
             PlayUI.playUIScript.updatePlayData();
+        if (bUpdateUI && Store.storeScript != null)
+        {
+            Store.storeScript.UpdateStore();
+            if (Store.storeScript.weapon.activeSelf)
+                Store.storeScript.ShowWeapon(true, false);
+        }
     }
 }

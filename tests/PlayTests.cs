@@ -14,7 +14,7 @@ public class PlayTests : GameTest
     {
         Boot();
         Player.setCoins(3000);
-        Do("click Play", "click WpGift");
+        Do("click Play", "click Weapon", "click LW3", "click WpGift");
         Assert.Equal(GameState.WPRECOMMEND, GameR.gameState);
         Do("click Gun5", "click Buy");
         Assert.NotNull(Shown("front/AS50"));
@@ -28,13 +28,18 @@ public class PlayTests : GameTest
         Assert.Equal(1000, Player.coins);
         Assert.Equal((int)GUNS.AK47, GameR.weaponManager.getCurSelectedMainGun());
         Assert.NotNull(Shown("GetMsg(Clone)/AK47"));
-        Do("click OK", "click WpGift", "click Gun2");
+        Do("click OK");
+        Assert.Equal("1000", Text("Store/Coins"));
+        Assert.Null(Shown("Weapon/UnlockButton"));
+        Do("click UnlockButton");
+        Assert.Equal(1000, Player.coins);
+        Do("click WpGift", "click Gun2");
         Assert.NotNull(Shown("front/Equipe"));
         Do("click Equipe");
         Assert.Equal((int)GUNS.AWP, GameR.weaponManager.getCurSelectedMainGun());
         Assert.NotNull(Shown("front/Equiped"));
         Do("click Close");
-        Assert.Equal(GameState.MAP, GameR.gameState);
+        Assert.Equal(GameState.WEAPON, GameR.gameState);
     }
 
     [Fact]
