@@ -56,9 +56,10 @@ public class WeaponManager
         return GetWeapon(gun).bMain;
     }
 
+    /// <summary>The grenade is always at hand (GenageBtn), so it counts as equipped.</summary>
     public bool CheckCurGunEquiped(int gun)
     {
-        return gun == mainGun || gun == subGun;
+        return gun == mainGun || gun == subGun || gun == (int)GUNS.BOMB;
     }
 
     /// <summary>Puts the gun in its own slot and in the player's hand.</summary>

@@ -309,6 +309,7 @@ public class PlayTests : GameTest
         StartMatch();
         Do("wait 1");
         Assert.NotNull(Shown("front/Bomb"));
+        Assert.Null(Shown("front/Equipe"));
         Do("click Get", "click OK");
         Assert.Equal(GameState.GUIDEPLAY, GameR.gameState);
         Do("click sfy/GenageBtn");
