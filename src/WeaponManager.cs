@@ -25,6 +25,16 @@ public class WeaponManager
     int mainGun = PreviewLabs.PlayerPrefs.GetInt("MainGun", (int)GUNS.AWP);
     int subGun = PreviewLabs.PlayerPrefs.GetInt("SubGun", (int)GUNS.deagle);
 
+    /// <summary>A trial gun saved in a slot is not kept over a restart, where nothing would give
+    /// back the gun it replaced: the slot gets its starting gun again.</summary>
+    public WeaponManager()
+    {
+        if (!weapons[subGun].active)
+            EquipeGun((int)GUNS.deagle);
+        if (!weapons[mainGun].active)
+            EquipeGun((int)GUNS.AWP);
+    }
+
     /// <summary>Null outside 0..12.</summary>
     public WeaponR GetWeapon(int index)
     {

@@ -26,6 +26,9 @@ public class OverTests : GameTest
     public void WinningPaysOnceUnlocksTheNextLevelAndNextPlaysIt()
     {
         Boot();
+        Do("click Play", "click Weapon", "click LW10", "click TryGun", "click OK");
+        host = new Host();
+        Assert.Equal((int)GUNS.AWP, Player.curSelectedGun);
         StartMatch();
         Do("click Crouch", "click ClipCount");
         WinMatch();
