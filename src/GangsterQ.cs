@@ -45,12 +45,14 @@ public class GangsterQ : MonoBehaviour
         painFade.FadeIn(Color.red, 0.5f);
         PlayerR player = PlayerRManager.player;
         player.setBlood(player.blood - Damage * (1 - player.defensePower));
+        PlayUI.playUIScript.updatePlayData();
     }
 
     void ReloadComplete()
     {
         reloading = false;
-        callback("idle");
+        if (!dead)
+            callback("idle");
     }
 
     void ApplyDamage(int power)

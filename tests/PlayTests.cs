@@ -132,6 +132,9 @@ public class PlayTests : GameTest
         Assert.InRange(int.Parse(Text("TimePanel/Time")), left - 4, left - 2);
         Assert.Null(Shown("HUD/TaskPanel"));
         Assert.Null(Shown("DecoyCoolPanel"));
+        Until(() => Player.blood < 100);
+        Assert.Equal("85/100", Text("HUD/BloodLabel"));
+        Assert.Equal(0.85f, Shown("HUD/Blood").GetComponent<UISlider>().value, 3);
     }
 
     [Fact]
@@ -399,9 +402,14 @@ public class PlayTests : GameTest
         Do("click Crouch");
         Until(() => anim.playingClip == "shoot");
         Until(() => anim.playingClip == "reload", 20);
+        Animation anim2 = Shown("Gangster2").GetComponent<Animation>();
+        Assert.Equal("reload", anim2.playingClip);
+        Do("aim Gangster2", "press FireBtn", "wait 0.1", "release FireBtn");
+        Assert.Equal("death", anim2.playingClip);
         Do("wait 1.1");
         Assert.Equal("idle", anim.playingClip);
-        Do("aim Gangster1", "press FireBtn", "wait 0.1", "release FireBtn");
+        Assert.Null(anim2.playingClip);
+        Do("wait 0.2", "aim Gangster1", "press FireBtn", "wait 0.1", "release FireBtn");
         Assert.Equal("death", anim.playingClip);
         Do("wait 1.1");
         Assert.Null(anim.playingClip);
