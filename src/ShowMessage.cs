@@ -21,6 +21,7 @@ public class ShowMessage : MonoBehaviour
     {
         msgLabel.text = text;
         msgObj.SetActive(true);
+        CancelInvoke("HideMsg");
         Invoke("HideMsg", 2);
     }
 

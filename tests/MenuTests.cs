@@ -42,6 +42,10 @@ public class MenuTests : GameTest
         Assert.False(Gun(GUNS.AK47).active);
         Assert.Equal(500, Player.coins);
         Assert.Equal(GameStringR.noCoins, Text("Message/Text"));
+        Do("wait 1.6", "click UnlockButton", "wait 0.6");
+        Assert.NotNull(Shown("Message/Text"));
+        Do("wait 1.5");
+        Assert.Null(Shown("Message/Text"));
         Player.setCoins(2500);
         Do("click UnlockButton");
         Assert.True(Gun(GUNS.AK47).active);

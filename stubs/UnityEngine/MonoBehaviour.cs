@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not this project's code): MonoBehaviour with its life cycle,
-// Invoke and coroutines, all run by EngineLoop in scaled time.
+// Invoke (and CancelInvoke) and coroutines, all run by EngineLoop in scaled time.
 using System.Collections;
 using System.Reflection;
 
@@ -24,6 +24,8 @@ namespace UnityEngine
         {
             EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time });
         }
+
+        public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.Start(this, routine, null); }
 
