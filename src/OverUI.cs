@@ -109,12 +109,14 @@ public class OverUI : MonoBehaviour
             PlayerRManager.player.blood = 100;
             qOver.SetActive(false);
             // ShowQOver already advanced curSelectLevel after a win, so a restart steps it back
-            // one to replay the same level. Zombie mode is not listed, so its level is not stepped
-            // back here.
+            // one to replay the same level.
             if (GameR.gameManager.bWin)
             {
                 switch (GameR.modeManager.curMode)
                 {
+                    case GameMode.ZombieMode:
+                        ZombieQModeManager.curSelectLevel--;
+                        break;
                     case GameMode.BreakBomb:
                         BreakBombModeManager.curSelectLevel--;
                         break;
@@ -411,9 +413,9 @@ public class OverUI : MonoBehaviour
                     Debug.Log(player2.shootCount);
                     Debug.Log("score:" + playScore);
                     int curStarCout;
-                    // A win without any hits earns 3 stars here, which avoids the 0/0 accuracy
-                    // case.
-                    if (playScore > 0.7f || player2.shoothited == 0)
+                    // A win without any shots fired earns 3 stars here, which avoids the 0/0
+                    // accuracy case.
+                    if (playScore > 0.7f || player2.shootCount == 0)
                     {
                         curStarCout = 3;
                         Invoke("star1", 1);
@@ -466,7 +468,7 @@ public class OverUI : MonoBehaviour
                     Debug.Log(player3.shootCount);
                     Debug.Log("score:" + playScore);
                     int curStarCout;
-                    if (playScore > 0.7f || player3.shoothited == 0)
+                    if (playScore > 0.7f || player3.shootCount == 0)
                     {
                         curStarCout = 3;
                         Invoke("star1", 1);
@@ -581,7 +583,7 @@ public class OverUI : MonoBehaviour
         {
             GameR.weaponManager.GetWeapon(GameR.weaponManager.getCurSelectedMainGun()).tryGunWatchedAds = 0;
             GameR.weaponManager.EquipeGun((int)WpRecommend.preMainGun);
-            PlayerRManager.player.setCurSelectedGun(GameR.weaponManager.getCurSelectedSubGun());
+            PlayerRManager.player.setCurSelectedGun((int)WpRecommend.preMainGun);
         }
 
         GameR.SetGameState(GameState.QGAMEOVER);

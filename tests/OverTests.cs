@@ -83,7 +83,7 @@ public class OverTests : GameTest
         Assert.Null(Shown("Over/NextLevelBtn"));
         Assert.Null(Shown("Over/StarBg"));
         Assert.Equal((int)GUNS.AWP, GameR.weaponManager.getCurSelectedMainGun());
-        Assert.Equal((int)GUNS.deagle, Player.curSelectedGun);
+        Assert.Equal((int)GUNS.AWP, Player.curSelectedGun);
         Assert.Equal(0, armor.count);
         Assert.Equal(1, GameR.modeManager.getSniperModeLevel(0));
         Assert.Equal(1, DefenseUI.result);
