@@ -27,7 +27,7 @@ public class PlayRateFps1 : MonoBehaviour {
 	}
 
 	public void PlayRateBtnResponse() {
-		string btnname = global::BtnClick.btnname;
+		string btnname = BtnClick.btnname;
         switch (btnname) {
             case "Close":
             GameR.SetGameState(GameState.QGAMEOVER);

@@ -772,10 +772,9 @@ public class PlayUI : MonoBehaviour {
 	public void SwitchWp(GUNS gun) {
 		ShowWp ();
 		PlayerWeapons playerWs = weaponObj.GetComponentInChildren<PlayerWeapons>();
-		GUNS g = gun;
-		GameR.weaponManager.EquipeGun ((int)g);
-        PlayerRManager.player.setCurSelectedGun((int)g);
-		StartCoroutine(playerWs.SelectWeapon((int)g+1));
+		GameR.weaponManager.EquipeGun ((int)gun);
+        PlayerRManager.player.setCurSelectedGun((int)gun);
+		StartCoroutine(playerWs.SelectWeapon((int)gun+1));
 	}
 	/// <summary>
 	/// The recommended weapon button is looked up by path, and its child is named after the recoGun

@@ -342,8 +342,8 @@ public class Store : MonoBehaviour {
 			this.capacity.text = ""+cWp.bulletsPerClip;
 			this.wpName.text = ""+cWp.name;
 
-			((UILabel)this.tryGun.transform.Find("WatchCount").GetComponent<UILabel>()).text = string.Format(StringLc.PlayGunOnce,""+(GUNS)curSWp);
-			((UILabel)this.tryGun.transform.Find("WatchedCount").GetComponent<UILabel>()).text = string.Format(StringLc.WatchVideo,""+(1));
+			this.tryGun.transform.Find("WatchCount").GetComponent<UILabel>().text = string.Format(StringLc.PlayGunOnce,""+(GUNS)curSWp);
+			this.tryGun.transform.Find("WatchedCount").GetComponent<UILabel>().text = string.Format(StringLc.WatchVideo,""+1);
 			
 			if(cWp.price==0){
 				this.wpPrice.text = string.Format(StringLc.NowPrice, cWp.payPrice);
