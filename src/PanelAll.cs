@@ -8,7 +8,7 @@ public class PanelAll : MonoBehaviour
    /// </summary>
    public static Transform GetPanelAll()
    {
-        if (SceneManager.GetActiveScene().buildIndex == 0)
+        if (SceneManager.GetActiveScene().buildIndex == (int)SCENENAME.MENU)
         {
             return FindObjectOfType<PanelAll>().transform;
         }

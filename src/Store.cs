@@ -567,9 +567,9 @@ public class Store : MonoBehaviour {
 			cWp.setActive(true,false);
 			GetMsg.getMsgScript.Show(true,(Good)curSWp,0);
 			
-			// Equips only when the active scene is build index 0. In any other scene the gun is
+			// Equips only when the active scene is the menu. In any other scene the gun is
 			// just unlocked.
-			if(SceneManager.GetActiveScene().buildIndex==0){
+			if(SceneManager.GetActiveScene().buildIndex==(int)SCENENAME.MENU){
 				GameR.weaponManager.EquipeGun(curSWp);
 			}
 		}
@@ -582,7 +582,7 @@ public class Store : MonoBehaviour {
 		cWp.setActive(true,false);
 		GetMsg.getMsgScript.Show(true,(Good)curSWp,0);
 		
-		if(SceneManager.GetActiveScene().buildIndex==0){
+		if(SceneManager.GetActiveScene().buildIndex==(int)SCENENAME.MENU){
 			GameR.weaponManager.EquipeGun(curSWp);
 		}
 		ShowWeapon(true,false);
@@ -608,8 +608,8 @@ public class Store : MonoBehaviour {
 			}
 		}
 
-		// Equips and selects the trial gun only in build index 0, as in RewardWp.
-		if(SceneManager.GetActiveScene().buildIndex==0){
+		// Equips and selects the trial gun only in the menu, as in RewardWp.
+		if(SceneManager.GetActiveScene().buildIndex==(int)SCENENAME.MENU){
 			GameR.weaponManager.EquipeGun(curSWp);
 			PlayerRManager.player.setCurSelectedGun(curSWp);
 		}
