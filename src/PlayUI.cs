@@ -299,7 +299,7 @@ public class PlayUI : MonoBehaviour {
 				break;
 		}
 
-		if(GameR.weaponManager.isJujiCurSelectGun()){
+		if(GameR.weaponManager.isSniperCurSelectGun()){
 			snperIcon.SetActiveRecursively(true);
 		}else{
 			snperIcon.SetActiveRecursively(false);

@@ -98,7 +98,7 @@ public class WeaponManager
         return GetWeapon(gun).bSniper;
     }
 
-    public bool isJujiCurSelectGun()
+    public bool isSniperCurSelectGun()
     {
         return isSniper(getCurSelectedGun());
     }
